@@ -94,10 +94,10 @@ public class AnimationController : MonoBehaviour
 
 	void StopAnimation()
 	{
-		Invoke("fadeOut", 1f);
-		// Cancels every pending Invoke, including the fadeOut just queued, so skipping stops the
-		// chain and nothing fades back out.
+		// Cancels the pending Invokes first, so skipping stops the chain and the fadeOut queued
+		// next still uncovers the screen.
 		CancelInvoke();
+		Invoke("fadeOut", 1f);
 
 		
 		gameObject.SetActive(false);

@@ -61,11 +61,12 @@ public class DailySpinUIController : MonoBehaviour {
 
 		if (!manager.isSpinAvailable) {
 
-			// The countdown comes from elapsed parts: 5 h 20 min 10 s elapsed shows 18:39:50. At 0
-			// seconds elapsed, the seconds field shows 60.
-			HR.text = (23 - manager.hours ()).ToString ();
-			Min.text = ":" + (59 - manager.Min ()).ToString ();
-			Sec.text = ":" + (60 - manager.Sec ()).ToString ();
+			// The countdown shows the time left to the free spin 23 h after the last: 5 h 20 min
+			// 10 s elapsed shows 17:39:50.
+			int secondsLeft = 23 * 3600 - (manager.hours () * 3600 + manager.Min () * 60 + manager.Sec ());
+			HR.text = (secondsLeft / 3600).ToString ();
+			Min.text = ":" + (secondsLeft / 60 % 60).ToString ();
+			Sec.text = ":" + (secondsLeft % 60).ToString ();
 			FreeSpinPanel.SetActive (false);
 			BuyPanel.SetActive (true);
 		} else {

@@ -129,10 +129,7 @@ public class GameSceneController : MonoBehaviour {
 			if (MP [levelNo].GetA () != 0) {
 				diffToGenerate = MP [levelNo].GetA ();
 				   
-				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex);
-				// Only the last enemy instantiated (enemyObj) gets the behaviour string; earlier
-				// ones in the same wave do not.
-				enemyObj.GetComponent<EnemyController> ().SetBehavior ("A");
+				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex, "A");
 				// Spawns the whole remaining count at once, so this drives A to zero.
 				MP [levelNo].SetA (-numInt);
 				enemyWaveCount = numInt;
@@ -141,8 +138,7 @@ public class GameSceneController : MonoBehaviour {
 				diffToGenerate = MP [levelNo].GetB ();
 
 
-				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex);
-				enemyObj.GetComponent<EnemyController> ().SetBehavior ("B");
+				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex, "B");
 				MP [levelNo].SetB (-numInt);
 				enemyWaveCount = numInt;
 							
@@ -151,22 +147,19 @@ public class GameSceneController : MonoBehaviour {
 				diffToGenerate = MP [levelNo].GetC ();
 
 
-				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex);
-				enemyObj.GetComponent<EnemyController> ().SetBehavior ("C");
+				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex, "C");
 				MP [levelNo].SetC (-numInt);
 				enemyWaveCount = numInt;
 
 			} else if (MP [levelNo].GetD () != 0) {
 				diffToGenerate = MP [levelNo].GetD ();
-				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex);
-				enemyObj.GetComponent<EnemyController> ().SetBehavior ("D");
+				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex, "D");
 				MP [levelNo].SetD (-numInt);
 				enemyWaveCount = numInt;	
 
 			} else if (MP [levelNo].GetE () != 0) {
 				diffToGenerate = MP [levelNo].GetE ();
-				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex);
-				enemyObj.GetComponent<EnemyController> ().SetBehavior ("E");
+				int numInt = EnemyInstantiate (diffToGenerate, wayPointIndex, "E");
 				MP [levelNo].SetE (-numInt);
 				enemyWaveCount = numInt;	
 
@@ -184,7 +177,7 @@ public class GameSceneController : MonoBehaviour {
 	/// <summary>
 	/// All enemies in a wave are placed on the same waypoint and start following the path from it.
 	/// </summary>
-	int EnemyInstantiate (int numEnemy,int wayPointIndex){
+	int EnemyInstantiate (int numEnemy,int wayPointIndex,string enemyType){
 		int createEnemy = 0;
 		int leftOverToGenerate = 0;
 		print ("diffToGenerate "+leftOverToGenerate);
@@ -196,6 +189,7 @@ public class GameSceneController : MonoBehaviour {
 			enemyObj.transform.localEulerAngles = WayPointList [wayPointIndex].transform.localEulerAngles;
 			rccAICarController.currentWaypoint = wayPointIndex;
 			enemyObj.transform.tag = "Enemy";
+			enemyObj.GetComponent<EnemyController> ().SetBehavior (enemyType);
 			createEnemy++;
 
 		}

@@ -249,8 +249,10 @@ public class IntegrationManager : MonoBehaviour
 		StartUnityAds();
 		StartHeyzApp();
 		
+		StartGoogleAnalytics();
+		LoadLaunchNotification();
+		
 		UM_InAppPurchaseManager.Client.Connect();
-		UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 		UM_InAppPurchaseManager.Client.OnServiceConnected += OnConnectFinished;
 
 		Chartboost.didInitialize += didInitialize;
@@ -517,6 +519,7 @@ public class IntegrationManager : MonoBehaviour
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener(listener);
+			HZIncentivizedAd.Show();
 		}
 		else 
 		{
@@ -687,6 +690,7 @@ public class IntegrationManager : MonoBehaviour
 			builder[i].SetIconName("notification_icon_name");
 			builder[i].SetSoundName("notification_sound_name");
 			builder[i].SetVibration(true);
+			AndroidNotificationManager.Instance.ScheduleLocalNotification(builder[i]);
 		}
 	}
 	
@@ -716,6 +720,7 @@ public class IntegrationManager : MonoBehaviour
 				popup.transform.SetParent(CanvasObj.transform,false);
 				
 				string tmpMsg = "App was laucnhed with notification id: " + notificationid + " (Local Notifications)";
+				popup.GetComponent<PopUp>().setPopUp("Notification",tmpMsg,"OK","Notification");
 		}
 		
 	}

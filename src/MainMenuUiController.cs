@@ -111,9 +111,7 @@ public class MainMenuUiController : MonoBehaviour {
 			SpinUI.SetActive (true);
 
 			uiHandler.backSpin.SetActive (true);
-            // The spin path logs the same event name as Play, so the two can't be told apart in
-            // analytics.
-            IntegrationManager.Instance.UpdateAnalytics("Play Button", "Click", "True");
+            IntegrationManager.Instance.UpdateAnalytics("Spin Button", "Click", "True");
 			break;
         case 7:
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;

@@ -77,7 +77,7 @@ public class MissionSelectionUIController : MonoBehaviour {
 			return;
 		}
 		print ("Mission No : " + missionNumber);
-		Singleton<GameController>.Instance.SelectedMission = missionNumber;
+		Singleton<GameController>.Instance.SelectedMission = missionNumber + 1;
 
 		//for analytics
 		IntegrationManager.Instance.UpdateAnalytics("SelectedMission Button", "Click", "True", Singleton<GameController>.Instance.SelectedMission);
