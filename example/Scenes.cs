@@ -11,7 +11,7 @@ public static class Scenes
 	/// <summary>Enemies of each kind (A to E) in each of the ten levels.</summary>
 	static readonly int[][] Waves =
 	{
-		new[] { 1, 2, 0, 0, 0 }, new[] { 2, 1, 1, 0, 0 }, new[] { 1, 2, 0, 1, 0 }, new[] { 2, 0, 1, 1, 0 }, new[] { 0, 2, 1, 0, 1 },
+		new[] { 1, 2, 0, 0, 0 }, new[] { 0, 0, 0, 1, 1 }, new[] { 1, 2, 0, 1, 0 }, new[] { 2, 0, 1, 1, 0 }, new[] { 0, 2, 1, 0, 1 },
 		new[] { 1, 1, 1, 1, 1 }, new[] { 2, 2, 1, 1, 0 }, new[] { 0, 2, 2, 1, 1 }, new[] { 2, 2, 2, 1, 1 }, new[] { 2, 2, 2, 2, 2 },
 	};
 	static int[] EnemiesInEachLevel => Waves.Select(w => w.Sum()).ToArray();
