@@ -138,6 +138,8 @@ namespace UnityEngine
 			try { s.build(); } finally { building = false; }
 			foreach (var g in objects.Skip(start).ToList())
 				if (g.transform.parent == null && !g.IsAsset && g.activeInHierarchy) Activated(g, true);
+			foreach (var o in pending.ToList()) DestroyNow(o);
+			pending.Clear();
 			if (notify) foreach (var mb in Scripts()) Call(mb, "OnLevelWasLoaded", s.index);
 		}
 
