@@ -31,7 +31,8 @@ public class DailyBonusController : MonoBehaviour {
 
 	IEnumerator Spin(BonusItem item, bool val)
 	{
-		float startAngle = wheel.localEulerAngles.z;
+		// Taken modulo 360 so every spin makes the full turns, whatever the last spin left.
+		float startAngle = wheel.localEulerAngles.z % 360f;
 		float endAngle = -(360f * turns + item.Angle);
 		float time = 0f;
 		while (time < spinDuration) {

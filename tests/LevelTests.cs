@@ -107,6 +107,9 @@ public class LevelTests
 		Assert.Equal(left - 2, int.Parse(Text("Timer")));
 		play.Do("click Pause Resume", "wait 1");
 		Assert.Equal(left - 3, int.Parse(Text("Timer")));
+		play.Do("click HUD PauseBtnPressed", "click Pause Home", "wait 0.1");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

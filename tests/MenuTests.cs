@@ -110,6 +110,7 @@ public class MenuTests
 		Assert.False(Get<Button>("SpinPlayBtn").interactable);
 		play.Do("wait 4.5");
 		Assert.True(Active("RewardPanel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("DailyLoginDay"));
 		Assert.StartsWith("you have got", Text("RewardText"), StringComparison.OrdinalIgnoreCase);
 		play.Do("click Spin rewardOK");
 		Assert.True(Active("BuyPanel") && !Active("FreeSpinPanel"));

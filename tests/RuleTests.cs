@@ -142,6 +142,7 @@ public class RuleTests
 		Assert.Equal(0, Constants.GetTotalCash());
 		play.Do("wait 4.5");
 		Assert.True(Active("RewardPanel"));
+		Assert.False(PlayerPrefs.HasKey("DailyLoginDay"));
 	}
 
 	[Fact]
