@@ -113,8 +113,6 @@ namespace UnityEngine
 				}
 		}
 
-		internal static int SceneIndex(string name) => scenes.FirstOrDefault(s => s.name == name)?.index ?? -1;
-
 		internal static AsyncOperation RequestLoad(string name, int index, bool async)
 		{
 			var s = scenes.FirstOrDefault(x => name != null ? x.name == name : x.index == index);

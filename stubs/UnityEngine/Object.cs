@@ -53,7 +53,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -154,7 +153,6 @@ namespace UnityEngine
 
 		public Transform parent { get => parent_; set => SetParent(value, true); }
 		public Transform root => parent_ == null ? this : parent_.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public Transform FindChild(string n) => children.FirstOrDefault(c => c.name == n);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();

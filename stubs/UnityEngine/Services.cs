@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float time => (float)Host.time;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 forward => new Vector3(0, 0, 1);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public Vector3 normalized => magnitude == 0 ? zero : this / magnitude;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -67,15 +66,12 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
 		public static float Clamp01(float v) => Math.Clamp(v, 0f, 1f);
-		public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
 		public static int Max(int a, int b) => Math.Max(a, b);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float MoveTowards(float current, float target, float maxDelta) =>
-			Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 	}
 
 	public static class Random
