@@ -30,7 +30,7 @@ public static class Program
 		Host.Frame();
 	}
 
-	/// <summary>Runs one command; false once the game has quit.</summary>
+	/// <summary>Runs one command, after the pending Starts; false once the game has quit.</summary>
 	public static bool Do(string line)
 	{
 		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -38,6 +38,7 @@ public static class Program
 		Console.WriteLine("> " + line);
 		try
 		{
+			if (w[0] != "show") Host.StartPending();
 			switch (w[0])
 			{
 				case "click" when w.Length >= 3: Click(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null); break;
@@ -85,7 +86,7 @@ public static class Program
 		if (!found) Console.WriteLine(go.name + " has no method " + method + (arg == null ? "()" : "(ARG)"));
 	}
 
-	/// <summary>Prints the active objects as a tree with each text, button state, fill and bar size.</summary>
+	/// <summary>Prints the active objects as a tree with each text, button state, fill and sprite, bar size and playing clip.</summary>
 	public static void Show()
 	{
 		foreach (var g in Host.Objects().Where(g => g.transform.parent == null && g.activeSelf)) Show(g, "");
@@ -97,7 +98,8 @@ public static class Program
 		{
 			Text t => "\"" + t.text.Replace("\n", "\\n") + "\"",
 			Button b => b.interactable ? "[button]" : "[button, disabled]",
-			Image i => "fill " + i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture),
+			Image i => "fill " + i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + ((i.overrideSprite ?? i.sprite) is Sprite p ? " sprite " + p.name : ""),
+			AudioSource a when a.isPlaying => "playing " + a.clip.name,
 			Scrollbar s => "bar " + s.size.ToString("0.##", CultureInfo.InvariantCulture),
 			_ => null,
 		}).Where(p => p != null);

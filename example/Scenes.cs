@@ -138,6 +138,12 @@ public static class Scenes
 		Add<QuitUIController>(quit);
 		foreach (var b in new[] { "YesBtn", "NoBtn", "Game1Btn", "Game2Btn", "Game3Btn" }) Btn(b, quit);
 		var settings = Obj("Settings", canvas, false);
+		Add<SettingsUI>(settings, u =>
+		{
+			u.music_lbl = Label("MusicLabel", Btn("MusicBtn", settings).gameObject);
+			u.sound_lbl = Label("SoundLabel", Btn("SoundBtn", settings).gameObject);
+		});
+		Btn("CloseBtn", settings);
 
 		var spin = Obj("Spin", canvas, false);
 		var wheel = Obj("Wheel", spin);
@@ -151,8 +157,6 @@ public static class Scenes
 		Add<DailySpinUIController>(spin, s =>
 		{
 			s.refBonus = bonus;
-			s.playBtn = Btn("SpinPlayBtn", spin);
-			s.buyspinBtn = Btn("BuySpinBtn", spin);
 			s.rewardPanel = Obj("RewardPanel", spin, false);
 			s.rewardText = Label("RewardTitle", s.rewardPanel, "Congratulations");
 			s.rewardText2 = Label("RewardText", s.rewardPanel);
@@ -160,6 +164,8 @@ public static class Scenes
 			s.RemaingingSpins = Label("RemainingSpins", spin);
 			s.BuyPanel = Obj("BuyPanel", spin);
 			s.FreeSpinPanel = Obj("FreeSpinPanel", spin);
+			s.playBtn = Btn("SpinPlayBtn", s.FreeSpinPanel);
+			s.buyspinBtn = Btn("BuySpinBtn", s.BuyPanel);
 			s.TimerPanel = timer;
 			s.HR = Label("Hours", timer);
 			s.Min = Label("Minutes", timer);
@@ -212,6 +218,7 @@ public static class Scenes
 			m.parent = canvas;
 			m.missilePackList = new[] { 2000, 5000, 9000 };
 		});
+		foreach (var b in new[] { "MissilePack1Btn", "MissilePack2Btn", "MissilePack3Btn", "MissilePlayBtn" }) Btn(b, missiles);
 
 		handler.mainMenuPanel = mainMenu;
 		handler.missionSelectionPanel = missions;
@@ -386,8 +393,11 @@ public static class Scenes
 		var over = Obj("GameOver", hud, false);
 		Add<AudioSource>(over);
 		Add<GameOverUI>(over, g => g.ref_loading = Obj("GameOverLoading", over, false));
+		Btn("GameOverHomeBtn", over);
 		var pause = Obj("Pause", hud, false);
 		Add<PauseUI>(pause);
+		Btn("ResumeBtn", pause);
+		Btn("PauseHomeBtn", pause);
 		Add<UIManager>(hud, u =>
 		{
 			u.playerHealthSlider = Add<Scrollbar>(Obj("PlayerHealth", hud));

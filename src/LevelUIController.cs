@@ -14,6 +14,7 @@ public class LevelUIController : MonoBehaviour {
 	public GameObject StoreUI;
 
 	void Start () {
+		unlockedLevels = Singleton<GameController>.Instance.GetUnlockLevels ();
 		StartCoroutine (InstantiateStages ());
 		print ("uk : Level Selection");
 	}

@@ -118,6 +118,7 @@ public class PopUp : MonoBehaviour
 		if (action.Equals ("Notification")) {
 			IntegrationManager.Instance.UpdateAnalytics ("Notification","Click", "True");
 			Constants.SetTotalCash (100);
+			topBarUI.TotalCashUI ();
 			closePopUp ();
 		}
 		if (action.Equals ("FreeSpinVideo")) {

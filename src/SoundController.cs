@@ -44,9 +44,10 @@ public class SoundController : MonoBehaviour {
 	}
 		
 	public void PlayIngameMusic(){
-		// Unlike the main menu and delayed music, this plays whether or not music is enabled.
 		StopMusic ();
-		audioIngame.Play ();
+		if (Constants.isMusicOn()) {
+			audioIngame.Play ();
+		}
 	}
 	
 	private void DelayMusic(){

@@ -55,7 +55,9 @@ public class LevelTests
 		Assert.Equal(2, wave.Length);
 		Assert.All(wave, e => Assert.Equal(EnemyController.EnemyType.EnemyWithGun, e.selectedType));
 		Assert.All(wave, e => Assert.Equal(200, e.destroyer.CashPrice));
-		play.Shoot(8);
+		play.Shoot(3);
+		Assert.Equal("1/3", Text("Targets"));
+		play.Shoot(5);
 		Assert.Equal("All Suspects are Apprehended!", Text("EndingMsg"));
 		play.Do("wait 4.8");
 		Assert.False(Active("LevelComplete"));

@@ -213,6 +213,7 @@ public class MenuTests
 			Assert.Contains("notification id: 7", popup.msg.text);
 			play.Do("click MyPopup PopUpAction");
 			Assert.Equal(100, Constants.GetTotalCash());
+			Assert.Equal("100", Text("Cash"));
 			play.Do("pause");
 			Assert.Equal(new[] { "Your free spin is ready!", "The suspects are on the run again!" }, AndroidNotificationManager.Instance.Scheduled.Select(b => b.Message));
 			play.Do("resume");
@@ -236,10 +237,10 @@ public class MenuTests
 	[Fact]
 	public void LevelSelectScreenOpensUnlockedStagesAndLoadsTheirScenes()
 	{
-		using var play = new Play();
+		using var play = new Play(() => PlayerPrefs.SetInt("UnlockLevels", 3));
 		play.Do("click LevelSelect SetActive true", "wait 0.3");
-		Assert.True(Get<Button>("Stage1").interactable && !Get<Button>("Stage2").interactable);
-		Assert.True(Obj("Stage2").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(Get<Button>("Stage1").interactable && Get<Button>("Stage3").interactable && !Get<Button>("Stage4").interactable);
+		Assert.True(!Obj("Stage3").transform.GetChild(0).gameObject.activeSelf && Obj("Stage4").transform.GetChild(0).gameObject.activeSelf);
 		play.Do("key Escape", "wait 0.1");
 		Assert.Equal(2, play.Output.Split("screen hit: Main Menu Screen").Length - 1);
 		play.Do("click LevelSelect SetActive true", "click LevelSelect Play");
@@ -261,18 +262,24 @@ public class MenuTests
 	[Fact]
 	public void SoundsFollowTheSettings()
 	{
-		using (var play = new Play())
-		{
-			play.Do("click MainMenu Play");
-			Assert.Contains("click", Get<SoundController>("SoundController").audioMainMenu.oneShots.Select(c => c.name));
-		}
-		using (var play = new Play(() => { PlayerPrefs.SetInt("Music", 0); PlayerPrefs.SetInt("Sound", 0); }))
-		{
-			play.Do("click MainMenu Play");
-			var sound = Get<SoundController>("SoundController");
-			Assert.False(sound.audioMainMenu.isPlaying);
-			Assert.Empty(sound.audioMainMenu.oneShots);
-		}
+		using var play = new Play();
+		var sound = Get<SoundController>("SoundController");
+		Assert.Contains("[Sound] click", play.Do("click MainMenu settingPressed", "wait 1.2"));
+		play.Do("click Settings MusicPressed", "click Settings SoundPressed");
+		Assert.False(sound.audioMainMenu.isPlaying);
+		Assert.Equal("Music: OFF", Text("MusicLabel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Music", 1));
+		Assert.DoesNotContain("[Sound]", play.Do("click TopBar StoreBtnPressed"));
+		play.Do("click Settings MusicPressed", "click Settings SoundPressed");
+		Assert.True(sound.audioMainMenu.isPlaying);
+		Assert.Equal("Sound: ON", Text("SoundLabel"));
+		Assert.Contains("[Sound] click", play.Do("click Store BackBtn"));
+		play.Do("click Settings MusicPressed", "click Settings SoundPressed", "click Settings SetActive false");
+		Assert.DoesNotContain("[Sound]", play.PlayLevel());
+		Assert.False(sound.audioIngame.isPlaying);
+		play.Do("click HUD PauseBtnPressed", "click Pause Home", "wait 0.1");
+		Assert.True(Active("MainMenu"));
+		Assert.False(sound.audioMainMenu.isPlaying || sound.audioIngame.isPlaying);
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components and assets (colliders, Rigidbody, renderers,
 // materials, textures, sprites, light, Animator, audio) and the UI components: they keep what they
 // are given; nothing is drawn, simulated or heard.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -99,7 +100,7 @@ namespace UnityEngine
 		public AudioClip(string name) { this.name = name; }
 	}
 
-	/// <summary>Keeps what plays: the clip while playing, and the one-shots in order.</summary>
+	/// <summary>Keeps what plays: the clip while playing, and the one-shots in order, each logged as [Sound] CLIP.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -107,8 +108,8 @@ namespace UnityEngine
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip shot) => oneShots.Add(shot);
-		public void PlayOneShot(AudioClip shot, float volumeScale) => oneShots.Add(shot);
+		public void PlayOneShot(AudioClip shot) { oneShots.Add(shot); Console.WriteLine("[Sound] " + shot.name); }
+		public void PlayOneShot(AudioClip shot, float volumeScale) => PlayOneShot(shot);
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter, LowerCenter }

@@ -66,12 +66,7 @@ namespace UnityEngine
 			Time.deltaTime = Step * Time.timeScale;
 			time += Time.deltaTime;
 			Input.NextFrame();
-			foreach (var mb in Scripts())
-				if (!mb.started && mb.awoken && Runs(mb))
-				{
-					mb.started = true;
-					if (Run(mb, "Start", new object[0], out var r) && r is IEnumerator e) StartCoroutine(mb, e);
-				}
+			StartPending();
 			foreach (var mb in Scripts()) if (mb.started && Runs(mb)) Call(mb, "Update");
 			for (Call_ next; (next = invokes.Where(i => i.due <= time).OrderBy(i => i.due).ThenBy(i => i.seq).FirstOrDefault()) != null;)
 			{
@@ -91,6 +86,17 @@ namespace UnityEngine
 				else loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
 			}
 			if (sceneToLoad != null) { var s = sceneToLoad; sceneToLoad = null; DoLoad(s, true); }
+		}
+
+		/// <summary>Runs Start on the live scripts that haven't started yet, as the engine does before a frame's input reaches them.</summary>
+		public static void StartPending()
+		{
+			foreach (var mb in Scripts())
+				if (!mb.started && mb.awoken && Runs(mb))
+				{
+					mb.started = true;
+					if (Run(mb, "Start", new object[0], out var r) && r is IEnumerator e) StartCoroutine(mb, e);
+				}
 		}
 
 		public static void Press(KeyCode key) => Input.Press(key);
@@ -284,6 +290,7 @@ namespace UnityEngine
 		{
 			WaitForSeconds w => time >= co.due,
 			Coroutine c => c.done,
+			WWW w => frameCount > co.frame && w.Wait(),
 			_ => frameCount > co.frame,
 		};
 
@@ -301,7 +308,7 @@ namespace UnityEngine
 					if (co.stack.Count == 0) { co.done = true; return; }
 					continue;
 				}
-				if (top.Current is IEnumerator nested) { co.stack.Push(nested); continue; }
+				if (top.Current is IEnumerator nested && !(nested is WWW)) { co.stack.Push(nested); continue; }
 				co.wait = top.Current;
 				co.frame = frameCount;
 				if (co.wait is WaitForSeconds w) co.due = time + w.seconds;

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW: a real GET through .NET's HttpClient (which follows the
-// standard proxy setting); a coroutine that yields it waits until it is done.
+// standard proxy setting); a coroutine that yields it goes on in the first frame after its answer
+// is in, and that frame waits for the answer if it isn't in yet (up to the client's timeout).
 using System;
 using System.Collections;
 using System.Net.Http;
@@ -24,6 +25,8 @@ namespace UnityEngine
 		public string error => !isDone ? null
 			: request.IsFaulted || request.IsCanceled ? (request.Exception?.GetBaseException().Message ?? "canceled")
 			: request.Result.IsSuccessStatusCode ? null : ((int)request.Result.StatusCode) + " " + request.Result.ReasonPhrase;
+		/// <summary>Blocks until the answer is in or the request has failed.</summary>
+		internal bool Wait() { Task.WhenAny(request).Wait(); return true; }
 		public string text => body ??= isDone && error == null ? request.Result.Content.ReadAsStringAsync().Result : "";
 
 		object IEnumerator.Current => null;
