@@ -72,6 +72,7 @@ public class DailySpinManager : MonoBehaviour
 
 	void Update(){
 		CheckforDayNew ();
+		CheckatStart ();
 	}
 
 	/// <summary>

@@ -56,9 +56,8 @@ public class Destroyer : MonoBehaviour
             Obj[i].AddComponent<BoxCollider>();
             Obj[i].AddComponent<Rigidbody>();
             Obj[i].GetComponent<Rigidbody>().mass = 20f;
-            // The explosion origin is a world position of (0,100,0) with a radius of 10, so parts
-            // far from it get little or no force.
-            Obj[i].GetComponent<Rigidbody>().AddExplosionForce(100, Vector3.up * 100, 10);
+            // The explosion is centred on the car with a radius of 10.
+            Obj[i].GetComponent<Rigidbody>().AddExplosionForce(100, transform.position, 10);
             Obj[i].transform.SetParent(null);
             Destroy(Obj[i], 5);
         }

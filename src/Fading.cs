@@ -25,9 +25,9 @@ public class Fading : MonoBehaviour
 	
 	void OnGUI()
 	{
-		// OnGUI can run several times per frame, so the fade may advance faster than fadeSpeed per
-		// second.
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		// OnGUI can run several times per frame, so the fade advances on the repaint alone.
+		if (Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		
 		alpha = Mathf.Clamp01(alpha);
 		

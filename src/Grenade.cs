@@ -17,22 +17,22 @@ public class Grenade : MonoBehaviour {
 	{
 		Collider[] cols= Physics.OverlapSphere (transform.position, 5.0f);
 
+		// If any collider in range is tagged Enemy, the whole explosion is cancelled.
 		foreach (Collider c in cols) 
-		{
-			// If any collider in range is tagged Enemy, the whole explosion is cancelled.
 			if (c.gameObject.transform.tag.Equals ("Enemy"))
 				return;
 
+		foreach (Collider c in cols) 
+		{
 			if (c.gameObject.transform.tag.Equals ("Player"))
 
 				c.gameObject.transform.root.SendMessage ("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
-
-			// Detaches the explosion first so it is not destroyed along with the grenade.
-			explosionObj.gameObject.transform.parent=null;
-			explosionObj.GetComponent<Detonator>().enabled=true;
-			explosionObj.GetComponent<DetonatorForce>().enabled=true;
-			Destroy (gameObject);
-
 		}
+
+		// Detaches the explosion first so it is not destroyed along with the grenade.
+		explosionObj.gameObject.transform.parent=null;
+		explosionObj.GetComponent<Detonator>().enabled=true;
+		explosionObj.GetComponent<DetonatorForce>().enabled=true;
+		Destroy (gameObject);
 	}
 }

@@ -324,7 +324,11 @@ public class IntegrationManager : MonoBehaviour
 	
 	public void StartUnityAds()
 	{
+#if UNITY_IOS
+		var id = UnityAds_iOSID;
+#else
 		var id = UnityAds_AndroidID;
+#endif
 		
 		if(string.IsNullOrEmpty(id)) {
 			Debug.LogError("Failed to initialize Unity Ads. Game ID is null or empty.");
@@ -481,6 +485,7 @@ public class IntegrationManager : MonoBehaviour
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener(listener);
+			HZIncentivizedAd.Show();
 		}
 		else 
 		{
@@ -977,7 +982,8 @@ public class IntegrationManager : MonoBehaviour
 				if( UM_GameServiceManager.Instance.Player.SmallPhoto != null)
 				{
 					Texture2D tmpTexture = UM_GameServiceManager.Instance.Player.SmallPhoto;
-					PlayerIcon.overrideSprite = Sprite.Create(tmpTexture,new Rect(0,0,tmpTexture.width, tmpTexture.height),new Vector2(0.5f,0.5f),100);
+					if(PlayerIcon.overrideSprite == null || PlayerIcon.overrideSprite.texture != tmpTexture)
+						PlayerIcon.overrideSprite = Sprite.Create(tmpTexture,new Rect(0,0,tmpTexture.width, tmpTexture.height),new Vector2(0.5f,0.5f),100);
 				}else
 				{
 					if(isAvatarLoaded == false)

@@ -133,14 +133,15 @@ public class LeaderBoardManager : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-		// While connected, the sprite is rebuilt from the small photo on every frame once the
-		// photo exists.
+		// While connected, the sprite is built from the small photo once the photo exists, and
+		// again only if the photo changes.
 		if (hasServices) {
 			UM_ConnectionState status = UM_GameServiceManager.Instance.ConnectionSate;
 			if (status == UM_ConnectionState.CONNECTED) {
 				if (UM_GameServiceManager.Instance.Player.SmallPhoto != null) {
 					Texture2D icon = UM_GameServiceManager.Instance.Player.SmallPhoto;
-					PlayerIcon.overrideSprite = Sprite.Create (icon, new Rect (0, 0, icon.width, icon.height), new Vector2 (0.5f, 0.5f), 100);
+					if (PlayerIcon.overrideSprite == null || PlayerIcon.overrideSprite.texture != icon)
+						PlayerIcon.overrideSprite = Sprite.Create (icon, new Rect (0, 0, icon.width, icon.height), new Vector2 (0.5f, 0.5f), 100);
 				} else {
 					// isAvatarLoaded makes the photo request go out at most once for this
 					// component, even if no photo ever arrives.
@@ -149,7 +150,7 @@ public class LeaderBoardManager : MonoBehaviour
 						UM_GameServiceManager.Instance.Player.LoadSmallPhoto ();
 					}
 				}
-				PlayerName.text = "Connected";
+				PlayerName.text = UM_GameServiceManager.Instance.Player.Name;
 			} else {
 				PlayerName.text = "Disconnected";
 			}

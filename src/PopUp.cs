@@ -155,10 +155,12 @@ public class PopUp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The object is destroyed 0.2 s after this call and stays in the scene until then.
+	/// The object is destroyed 0.2 s after this call and stays in the scene until then, with its
+	/// action cleared so a second tap does nothing.
 	/// </summary>
 	public void closePopUp ()
 	{
+		action = string.Empty;
 		if (Singleton<GameController>.Instance.soundController != null)
 		{
 			Singleton<GameController>.Instance.soundController.ButtonClick();

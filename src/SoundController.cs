@@ -99,8 +99,8 @@ public class SoundController : MonoBehaviour {
 	public void ChaseVoiceSound(){
 		if(Constants.isSoundOn())
 		{
-			// Starting at 1 leaves out the first voice clip, which only VoiceSound can play. Both
-			// need a non-empty voiceList.
+			// Starting at 1 leaves out the first voice clip, which only VoiceSound can play. This
+			// needs at least two clips in voiceList.
 			audioIngame.PlayOneShot(voiceList [Random.Range (1, voiceList.Length)]);
 		}
 	}

@@ -28,7 +28,7 @@ public class WWWFormScore : MonoBehaviour{
 			Email = PlayerPrefs.GetString ("PlayerGPS");
 
 			Name = Account.ToString();
-			highscore_url  = "www.example-games.example/xee/subscribe.php?name="+Name+"&email="+Email+"&city="+City;
+			highscore_url  = "www.example-games.example/xee/subscribe.php?name="+Name+"&email="+WWW.EscapeURL(Email)+"&city="+City;
 		}
 
 		// Create a download object

@@ -115,6 +115,9 @@ public class MenuTests
 		play.Do("click Spin rewardOK");
 		Assert.True(Active("BuyPanel") && !Active("FreeSpinPanel"));
 		Assert.Equal("23", Text("Hours"));
+		PlayerPrefs.SetString("LastSpin", (DateTime.Now - TimeSpan.FromHours(23)).ToBinary().ToString());
+		play.Do("wait 0.1");
+		Assert.True(Active("FreeSpinPanel") && !Active("BuyPanel"));
 	}
 
 	[Fact]
@@ -155,6 +158,9 @@ public class MenuTests
 		foreach (var line in new[] { "[Ads] banner 1 hidden", "[Ads] interstitial shown", "[UnityAds] shown", "[Heyzap] interstitial shown",
 			"[Chartboost] interstitial shown", "[Chartboost] more apps shown", "didCompleteRewardedVideo: reward 1 at location Default" })
 			Assert.Contains(line, printed);
+		int from = play.Output.Length;
+		Get<IntegrationManager>("IntegrationManager").ShowHeyzApp_RewardsVideo("Cash", 100);
+		Assert.Contains("[Heyzap] incentivized shown", play.Output.Substring(from));
 		var messages = PopUps("MyPopup").Select(p => p.msg.text).ToArray();
 		Assert.Contains(messages, m => m.EndsWith("(Unity)"));
 		Assert.Contains(messages, m => m.EndsWith("(Heyzap)"));
@@ -177,8 +183,11 @@ public class MenuTests
 		using var play = new Play(() => PlayerPrefs.SetInt("TotalScore", 150));
 		play.Do("wait 0.1");
 		Assert.Equal("Local Player", Text("ProfileName"));
-		Assert.Equal("Connected", Text("BoardPlayerName"));
-		Assert.NotNull(Get<Image>("BoardPlayerIcon").overrideSprite);
+		Assert.Equal("Local Player", Text("BoardPlayerName"));
+		var icons = new[] { Get<Image>("BoardPlayerIcon").overrideSprite, Get<Image>("ProfileIcon").overrideSprite };
+		play.Do("wait 0.1");
+		Assert.Equal(icons, new[] { Get<Image>("BoardPlayerIcon").overrideSprite, Get<Image>("ProfileIcon").overrideSprite });
+		Assert.NotNull(icons[0]);
 		var printed = play.Do("click LeaderBoard ShowLeaderBoardUI");
 		Assert.True(printed.IndexOf("score 150 submitted") < printed.IndexOf("leaderboard UI shown: leaderboard_high_score"));
 		Get<LeaderBoardManager>("LeaderBoard").SubmitAchievement("chase", true, 5);
@@ -256,7 +265,7 @@ public class MenuTests
 		using var play = new Play(() => PlayerPrefs.SetString("PlayerGPS", "me@mail.example"));
 		for (int i = 0; i < 100 && !play.Output.Contains("Success"); i++) { play.Do("wait 0.1"); Thread.Sleep(20); }
 		Assert.Contains("Success", play.Output);
-		lock (Requests) Assert.Contains("http://www.example-games.example/xee/subscribe.php?name=Melvovel&email=me@mail.example&city=", Requests);
+		lock (Requests) Assert.Contains("http://www.example-games.example/xee/subscribe.php?name=Melvovel&email=me%40mail.example&city=", Requests);
 	}
 
 	[Fact]

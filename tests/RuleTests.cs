@@ -68,7 +68,9 @@ public class RuleTests
 		var player = Get<PlayerController>("PoliceCar0");
 		play.Do("touch Grenade PoliceCar0");
 		Assert.Equal(100, player.currentHealth);
-		play.Do("move Grenade 0 0 100", "touch Grenade PoliceCar0");
+		play.Do("move Grenade 0 0 92", "move EnemyCar 0 0 94", "touch Grenade PoliceCar0");
+		Assert.Single(All("Grenade"));
+		play.Do("move EnemyCar 0 0 200", "move Grenade 0 0 100", "touch Grenade PoliceCar0");
 		Assert.Equal(90, player.currentHealth);
 		Assert.Empty(All("Grenade"));
 		play.Shoot(4);

@@ -54,6 +54,15 @@ namespace UnityEngine
 		public static int width = 1280, height = 720;
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>OnGUI runs once a frame, for the repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public static Color color = Color.white;

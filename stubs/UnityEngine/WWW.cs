@@ -21,6 +21,7 @@ namespace UnityEngine
 		}
 
 		public string url { get; }
+		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 		public bool isDone => request.IsCompleted;
 		public string error => !isDone ? null
 			: request.IsFaulted || request.IsCanceled ? (request.Exception?.GetBaseException().Message ?? "canceled")
