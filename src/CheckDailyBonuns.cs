@@ -63,8 +63,7 @@ public class CheckDailyBonuns : MonoBehaviour {
 	}
 
 	public int CurrentGiftStatus(){
-		int currentDay = PlayerPrefs.GetInt ("CurrentGiftCollected",0);
-		return currentDay;
+		return PlayerPrefs.GetInt ("CurrentGiftCollected",0);
 	}
 	public void RewardCollected(int reward){
 		PlayerPrefs.SetInt ("HasLogin",0);

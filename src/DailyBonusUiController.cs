@@ -117,7 +117,7 @@ public class DailyBonusUiController : MonoBehaviour {
 	}
 
 	public void ShowCoins_Effect_And_Sound(int id){
-		GameObject coins_effect = Instantiate (CoinsEffect, transform.position, Quaternion.identity) as GameObject;
+		GameObject coins_effect = Instantiate (CoinsEffect, transform.position, Quaternion.identity);
 		// Parents the effect to the claimed button so it appears over it, then destroys it after 2
 		// seconds.
 		coins_effect.transform.parent = RewardImages [id].transform;

@@ -112,7 +112,7 @@ public class DailySpinUIController : MonoBehaviour {
 	/// The YES button triggers "playSpin", which leads to checkAndSpin.
 	/// </summary>
 	public void PurchaseSpingByPlay(){
-		GameObject tmp = Instantiate (popUp) as GameObject;
+		GameObject tmp = Instantiate (popUp);
 		tmp.GetComponent<PopUp> ().setPopUp ("No spin available","Do you want to Spin for 100 Cash?","YES","playSpin");
 		tmp.gameObject.transform.SetParent (popUpParent.transform, false);
 	}
@@ -129,7 +129,7 @@ public class DailySpinUIController : MonoBehaviour {
 			Constants.SetTotalCash (-100);
 			FindObjectOfType<TopBarUI>().TotalCashUI();
 		} else {
-			GameObject tmp = Instantiate (popUp) as GameObject;
+			GameObject tmp = Instantiate (popUp);
 			tmp.GetComponent<PopUp> ().setPopUp ("Warning","Sorry ! \n You are out of Cash now.\nWatch Video to earn Free Spin.","Watch Video","FreeSpinVideo");
 			tmp.gameObject.transform.SetParent (popUpParent.transform, false);
 		}

@@ -243,7 +243,7 @@ public class EnemyController : MonoBehaviour {
 
 		} 
 		
-		GameObject bullet = Instantiate (grenade, new Vector3 (enemyHandPos.transform.position.x, enemyHandPos.transform.position.y+2, enemyHandPos.transform.position.z), Enemy.transform.localRotation) as GameObject;	
+		GameObject bullet = Instantiate (grenade, new Vector3 (enemyHandPos.transform.position.x, enemyHandPos.transform.position.y+2, enemyHandPos.transform.position.z), Enemy.transform.localRotation);	
 		Physics.IgnoreCollision(bullet.GetComponent<BoxCollider>(), enemyCollider.GetComponent<BoxCollider>());
 		// The force grows with distance because the offset is not normalized, so farther targets
 		// get a stronger throw.

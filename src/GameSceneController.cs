@@ -93,7 +93,7 @@ public class GameSceneController : MonoBehaviour {
 	void PlayerInitialize(){
 		int selectedCarObj = Singleton<GameController>.Instance.SelectedVehicle;
 		Transform point = rccWayPointContainer.waypoints [0].transform;
-		GameObject car = Instantiate(PlayerList[selectedCarObj].gameObject) as GameObject;
+		GameObject car = Instantiate(PlayerList[selectedCarObj].gameObject);
 		car.transform.position = point.position;
 		car.transform.localEulerAngles = point.localEulerAngles;
 	}
@@ -183,7 +183,7 @@ public class GameSceneController : MonoBehaviour {
 		print ("diffToGenerate "+leftOverToGenerate);
 
 		for (int i = 0; i < numEnemy; ++i) {
-			enemyObj = Instantiate (EnemyPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			enemyObj = Instantiate (EnemyPrefab, Vector3.zero, Quaternion.identity);
 			rccAICarController = enemyObj.GetComponent<RCCAICarController> ();
 			enemyObj.transform.position = WayPointList [wayPointIndex].transform.position;
 			enemyObj.transform.localEulerAngles = WayPointList [wayPointIndex].transform.localEulerAngles;

@@ -871,11 +871,7 @@ public class IntegrationManager : MonoBehaviour
 	
 	long getCurrentScoreFromLeaderBoard()
 	{
-		
-		long hiscore = UM_GameServiceManager.Instance.GetCurrentPlayerScore(LeaderBoard, UM_TimeSpan.ALL_TIME, UM_CollectionType.PUBLIC).LongScore;
-		
-
-		return (long)(hiscore);
+		return UM_GameServiceManager.Instance.GetCurrentPlayerScore(LeaderBoard, UM_TimeSpan.ALL_TIME, UM_CollectionType.PUBLIC).LongScore;
 	}
 	
 	public void ProfileAction()

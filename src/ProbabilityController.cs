@@ -13,10 +13,7 @@ public class ProbabilityController  {
         for (var i = 0; i < items.Length; i++)
             p[i] = items[i].Percent;
 
-
-        int index = GetRandom(p);
-
-        return index;
+        return GetRandom(p);
 
     }
 	
