@@ -15,7 +15,7 @@ public class LevelCompleteUI : BaseUI {
 	bool isTimerCount;
 	bool isTotalCount;
 	float timerCount=0.0f;
-	int TMC;
+	int shownCount;
 	int timerReward;
 	int totalVal;
 	// Use this for initialization
@@ -64,14 +64,14 @@ public class LevelCompleteUI : BaseUI {
 			// 15 per frame.
 			if (timerCount > 0.0001f) {
 				timerCount = 0.0f;	
-				TMC += 5;
-				coin_lbl.text = TMC.ToString ();
-				if (TMC >= uiManager.TotalCashEarn) {
-					TMC = uiManager.TotalCashEarn;
-					coin_lbl.text = TMC.ToString ();
+				shownCount += 5;
+				coin_lbl.text = shownCount.ToString ();
+				if (shownCount >= uiManager.TotalCashEarn) {
+					shownCount = uiManager.TotalCashEarn;
+					coin_lbl.text = shownCount.ToString ();
 					isCashCount = false;
-					// TMC is reset so the next counter starts from zero.
-					TMC = 0;
+					// shownCount is reset so the next counter starts from zero.
+					shownCount = 0;
 					isTimerCount = true;
 				}
 				Singleton<GameController>.Instance.soundController.ScoreCounterSound();
@@ -80,12 +80,12 @@ public class LevelCompleteUI : BaseUI {
 		else if (isTimerCount) {
 			if (timerCount > 0.0001f) {
 				timerCount = 0.0f;	
-				TMC += 5;
-				timer_lbl.text = TMC.ToString ();
-				if (TMC >= timerReward) {
-					TMC = timerReward;
-					timer_lbl.text = TMC.ToString ();
-					TMC = 0;
+				shownCount += 5;
+				timer_lbl.text = shownCount.ToString ();
+				if (shownCount >= timerReward) {
+					shownCount = timerReward;
+					timer_lbl.text = shownCount.ToString ();
+					shownCount = 0;
 					isTimerCount = false;
 					isTotalCount = true;
 				}
@@ -95,13 +95,13 @@ public class LevelCompleteUI : BaseUI {
 		else if (isTotalCount) {
 			if (timerCount > 0.0001f) {
 				timerCount = 0.0f;	
-				TMC += 15;
+				shownCount += 15;
 				Singleton<GameController>.Instance.soundController.ScoreCounterSound();
-				total_lbl.text = TMC.ToString ();
-				if (TMC >= totalVal) {
-					TMC = totalVal;
-					total_lbl.text = TMC.ToString ();
-					TMC = 0;
+				total_lbl.text = shownCount.ToString ();
+				if (shownCount >= totalVal) {
+					shownCount = totalVal;
+					total_lbl.text = shownCount.ToString ();
+					shownCount = 0;
 					isTotalCount = false;
 					btnPanel.SetActive (true);
 					Singleton<GameController>.Instance.soundController.StopMusic ();

@@ -12,11 +12,11 @@ namespace UnityEngine
 	public static class Host
 	{
 		class Scene { public string name; public int index; public Action build; }
-		class Call_ { public MonoBehaviour target; public string method; public double due; public long seq; }
+		class PendingInvoke { public MonoBehaviour target; public string method; public double due; public long seq; }
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Scene> scenes = new List<Scene>();
-		static readonly List<Call_> invokes = new List<Call_>();
+		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly List<(Object obj, double due)> timed = new List<(Object, double)>();
 		static readonly List<Object> pending = new List<Object>();
@@ -68,7 +68,7 @@ namespace UnityEngine
 			Input.NextFrame();
 			StartPending();
 			foreach (var mb in Scripts()) if (mb.started && Runs(mb)) Call(mb, "Update");
-			for (Call_ next; (next = invokes.Where(i => i.due <= time).OrderBy(i => i.due).ThenBy(i => i.seq).FirstOrDefault()) != null;)
+			for (PendingInvoke next; (next = invokes.Where(i => i.due <= time).OrderBy(i => i.due).ThenBy(i => i.seq).FirstOrDefault()) != null;)
 			{
 				invokes.Remove(next);
 				if (!Call(next.target, next.method)) Debug.LogError("Trying to Invoke method: " + next.target.GetType().Name + "." + next.method + " couldn't be called.");
@@ -272,7 +272,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour mb, string method, float t) =>
-			invokes.Add(new Call_ { target = mb, method = method, due = time + t, seq = seq++ });
+			invokes.Add(new PendingInvoke { target = mb, method = method, due = time + t, seq = seq++ });
 
 		internal static void CancelInvoke(MonoBehaviour mb, string method) =>
 			invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
