@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The jobs of the gameplay scene, one test each, from the menu as a player gets there.</summary>
+/// <summary>What a player does in the gameplay scene, one test each, from the menu as a player gets there.</summary>
 public class LevelTests
 {
 	static Vector3 At(string name) => Obj(name).transform.position;

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>The jobs of the main menu scene, one test each, driven as a player drives them.</summary>
+/// <summary>What a player does in the main menu scene, one test each, driven as a player drives them.</summary>
 public class MenuTests
 {
 	[Fact]

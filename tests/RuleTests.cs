@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The rules the jobs rest on, related cases grouped.</summary>
+/// <summary>The rules the game rests on, related cases grouped.</summary>
 public class RuleTests
 {
 	[Fact]
